@@ -14,7 +14,7 @@ namespace BenchMarkLogFileAssistant
             // Visual styles must be enabled before any form is created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm());
+            Application.Run(new Form1());
         }
     }
 }
