@@ -54,6 +54,14 @@ public class BoardTests : IDisposable
         return reply;
     }
 
+    // Sends a command that has no reply, then waits until the board has taken it: CommandProcess
+    // discards what the port has not sent yet before it writes the next command.
+    private void Tell(PN command, string param = null)
+    {
+        comm.SendPredefinedCommand((int)command, param == null ? -1 : 0, param ?? "");
+        Thread.Sleep(1000);
+    }
+
     // Sends a streaming command and returns all that came back until its stream ended.
     private string Stream(PN command, string param = null)
     {
@@ -71,7 +79,7 @@ public class BoardTests : IDisposable
     public void ClockReadAndSet()
     {
         Assert.Equal(19, Ask(PN.RTC_2K_TIME_READ).Length);
-        comm.SendPredefinedCommand((int)PN.RTC_2K_TIME_SET, 0, "2026/12/15 10:20:30");
+        Tell(PN.RTC_2K_TIME_SET, "2026/12/15 10:20:30");
         Assert.StartsWith("2026/12/15 10:20:3", Ask(PN.RTC_2K_TIME_READ));
     }
 
@@ -79,7 +87,7 @@ public class BoardTests : IDisposable
     public void FileCountAndErase()
     {
         Assert.Equal("2", Ask(PN.LOG_2K_FILE_COUNTS));
-        comm.SendPredefinedCommand((int)PN.ERASE_ALL_LOG_FILE, -1);
+        Tell(PN.ERASE_ALL_LOG_FILE);
         Assert.Equal("0", Ask(PN.LOG_2K_FILE_COUNTS));
     }
 
