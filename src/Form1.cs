@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.IO.Ports;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
