@@ -192,6 +192,7 @@ namespace BenchMarkLogFileAssistant
             // Only one read task is created. Further calls do nothing while the field is set.
             if (HoistDataPortReadTask == null)
             {
+                ctsRead = new CancellationTokenSource();    //a cancelled token stays cancelled, so each new task takes a new one
                 HoistDataPortReadTask = new Task((ob) => { Read(ctsRead.Token, this); }, this);
                 HoistDataPortReadTask.Start();
             }
@@ -242,12 +243,18 @@ namespace BenchMarkLogFileAssistant
                     {
                         if (PredefinedCommandEvent != null)
                             PredefinedCommandEvent(commandIndex, (float)(DisplayStuff), DisplayContent);
-                        PredefinedCommandList.RemoveAt(0);
+                        lock (this)
+                        {
+                            PredefinedCommandList.RemoveAt(0);
+                        }
                     }
                     else
                     {
                         if (PredefinedCommandList[0].trailTimes >= 3)
-                            PredefinedCommandList.RemoveAt(0);
+                            lock (this)
+                            {
+                                PredefinedCommandList.RemoveAt(0);
+                            }
                     }
                     break;
                 case (int)PN.RTC_2K_TIME_READ:
@@ -271,12 +278,18 @@ namespace BenchMarkLogFileAssistant
                     {
                         if (PredefinedCommandEvent != null)
                             PredefinedCommandEvent(commandIndex, (float)(DisplayStuff), DisplayContent);
-                        PredefinedCommandList.RemoveAt(0);
+                        lock (this)
+                        {
+                            PredefinedCommandList.RemoveAt(0);
+                        }
                     }
                     else
                     {
                         if (PredefinedCommandList[0].trailTimes >= 3)
-                            PredefinedCommandList.RemoveAt(0);
+                            lock (this)
+                            {
+                                PredefinedCommandList.RemoveAt(0);
+                            }
                     }
                     break;
                 case (int)PN.LOG_2K_FILE_DIRECTORY:
@@ -385,7 +398,10 @@ namespace BenchMarkLogFileAssistant
             // An empty command string is dropped without anything being written to the port.
             if (PredefinedCommandList[0].strCommand == @"")
             {
-                PredefinedCommandList.RemoveAt(0);
+                lock (this)
+                {
+                    PredefinedCommandList.RemoveAt(0);
+                }
                 return true;
             }
             //发送命令
@@ -465,8 +481,16 @@ namespace BenchMarkLogFileAssistant
                                 {
                                     // Goes into index rdbytes, which can be 512, so this relies on
                                     // the frame buffer's extra byte.
-                                    serialPort.Read(ParamFrameBuffer, rdbytes, 1);  //acceptable if read failed, because the \n can be overrided
-                                    rdbytes++;
+                                    try
+                                    {
+                                        serialPort.Read(ParamFrameBuffer, rdbytes, 1);
+                                        rdbytes++;
+                                    }
+                                    catch (System.TimeoutException)
+                                    {
+                                        // The stream ended on the CR: the chunk is still passed on,
+                                        // and the next read's timeout ends the stream.
+                                    }
                                 }
                                 PredefinedCommandReceiveProcess(rdbytes, ref ParamFrameBuffer, PredefinedCommandList[0].index);
                             }
@@ -482,8 +506,10 @@ namespace BenchMarkLogFileAssistant
                                 logargs.CommandIndex = PredefinedCommandList[0].index; ;
                                 Log(null, logargs);
                             }
-                            PredefinedCommandList.RemoveAt(0);                  //M finish read one file, remove the command and change the next one as CALLADD done
-                            
+                            lock (this)
+                            {
+                                PredefinedCommandList.RemoveAt(0);                  //M finish read one file, remove the command and change the next one as CALLADD done
+                            }
                         }
                         catch (Exception)
                         {

@@ -60,8 +60,7 @@ namespace BenchMarkLogFileAssistant
             object missing = System.Reflection.Missing.Value;
             excel.Visible = false;
             CultureInfo oldCI = Thread.CurrentThread.CurrentCulture;
-            // The culture is switched to en-us before touching the workbook; oldCI is kept but the
-            // shown code never restores it.
+            // The culture is switched to en-us while the workbook is set up, then restored.
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-us");
             workbookdata = excel.Workbooks.Add(missing);
             worksheetdata = (Excel.Worksheet)workbookdata.Worksheets.Add(missing, missing, missing, missing);
@@ -74,15 +73,16 @@ namespace BenchMarkLogFileAssistant
             worksheetdata.Cells[1, 6] = "Speed";
             worksheetdata.Cells[1, 7] = "Pressure 1";
             worksheetdata.Cells[1, 8] = "pressure 2";
+            Thread.CurrentThread.CurrentCulture = oldCI;
             // Row 1 holds the headers, so data starts at row 2.
             excelrowindex = 2;
             bufferindex = 0;
             return true;
         }
         /// <summary>
-        /// Seven tokens fill columns A to F, nine fill A to H; any other count puts the whole line
-        /// in column A and blanks the rest so stale values from a reused buffer row do not leak
-        /// into the sheet.
+        /// Seven tokens fill columns A to F and blank G and H, nine fill A to H; any other count puts
+        /// the whole line in column A and blanks the rest, so stale values from a reused buffer row
+        /// do not leak into the sheet.
         /// </summary>
         public void AppendLineToExcel(string dataline)
         {
@@ -105,6 +105,10 @@ namespace BenchMarkLogFileAssistant
                     objvalbuffer[bufferindex, 4] = splitRes[5];
 
                     objvalbuffer[bufferindex, 5] = splitRes[6];
+
+                    objvalbuffer[bufferindex, 6] = "";
+
+                    objvalbuffer[bufferindex, 7] = "";
                 }
                 else if (splitRes.Length == 9)
                 {
@@ -151,6 +155,10 @@ namespace BenchMarkLogFileAssistant
                     objvalbuffer[bufferindex, 4] = splitRes[5];
 
                     objvalbuffer[bufferindex, 5] = splitRes[6];
+
+                    objvalbuffer[bufferindex, 6] = "";
+
+                    objvalbuffer[bufferindex, 7] = "";
                 }
                 else if (splitRes.Length == 9)
                 {
@@ -181,10 +189,11 @@ namespace BenchMarkLogFileAssistant
         /// <summary>
         /// The range covers only the bufferindex rows filled since the last block, and Excel fills
         /// a smaller range from the top-left of the larger array, so unused buffer rows are not
-        /// written. When bufferindex is 0 the end row falls below the start row.
+        /// written. With no rows pending nothing is written.
         /// </summary>
         public void FlushExcelBuffer()
         {
+            if (bufferindex == 0) return;
             xlrang = worksheetdata.get_Range("A" + excelrowindex.ToString(), "H" + (excelrowindex + bufferindex - 1).ToString());
             xlrang.Value2 = objvalbuffer;
         }
@@ -195,7 +204,7 @@ namespace BenchMarkLogFileAssistant
             // released.
             FlushExcelBuffer();
 
-            Marshal.ReleaseComObject(xlrang);
+            if (xlrang != null) Marshal.ReleaseComObject(xlrang);
             xlrang = null;
             // Alerts are turned off so deleting the default sheets and overwriting an existing
             // file do not stop on a dialog.
@@ -352,9 +361,9 @@ namespace BenchMarkLogFileAssistant
             if (lines == null) return;
             if (lines.Length == 1)
             {
-                // A single piece that begins with CR or lacks a closing LF is not yet a complete
-                // line, so it is held back.
-                if (strcontents.First() == '\r' || strcontents.Last() != '\n')
+                // A single piece that lacks a closing LF is not yet a complete line, so it is held
+                // back.
+                if (strcontents.Last() != '\n')
                 {
                     LastTimeResidueString = strcontents;
                     return;

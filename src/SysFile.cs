@@ -87,8 +87,7 @@ namespace BenchMarkLogFileAssistant
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             XmlNode node = null;
-            // A load failure is ignored, so the Save below then writes an empty document over the
-            // configuration file.
+            // On a load failure nothing is saved, so the configuration file is left as it is.
             try
             {
                 doc.Load(Form1.UPPER_PATH + Form1.SYS_CONFIG_PATH + Form1.CONFIG_FILE);
@@ -96,7 +95,7 @@ namespace BenchMarkLogFileAssistant
             }
             catch (Exception)
             {
-
+                return;
             }
             if (node != null)
             {
@@ -221,13 +220,13 @@ namespace BenchMarkLogFileAssistant
             XmlNode node = null;
             try
             {
-                // A load failure leaves node null, and the Save at the end then overwrites the
-                // file with an empty document.
+                // On a load failure nothing is saved, so the file is left as it is.
                 doc.Load(Form1.UPPER_PATH + Form1.SYS_CONFIG_PATH + Form1.CONFIG_FILE);
                 node = doc.DocumentElement.SelectSingleNode("WorkSpace");
             }
             catch (Exception)
             {
+                return;
             }
 
             if (node != null)

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using BenchMarkLogFileAssistant;
@@ -92,6 +93,15 @@ public class BoardTests : IDisposable
     }
 
     [Fact]
+    public void ReadingStartsAgainAfterStop()
+    {
+        comm.StopReadingThread();
+        Thread.Sleep(1500);
+        comm.StartReadingThread();
+        Assert.Equal("2", Ask(PN.LOG_2K_FILE_COUNTS));
+    }
+
+    [Fact]
     public void CardSpace()
     {
         string reply = Ask(PN.MICROSD_CARD_SPACE);
@@ -157,5 +167,19 @@ public class LogFileRecorderTests
         recorder.StopLoggerFileRecord();
         Assert.Equal("09:00:00, M, UP, 820.5, 1980, 22\r\n09:00:10, M, UP, 815.1, 1975, 22, 1210, 1190\r\n", File.ReadAllText(file));
         File.Delete(file);
+    }
+
+    // A seven-token line that reuses the buffer row of a nine-token line once 512 rows have gone
+    // out must not keep that line's two pressure values.
+    [Fact]
+    public void SevenTokenLineClearsPressuresOfReusedExcelRow()
+    {
+        LogFileRecorder recorder = new LogFileRecorder();
+        Assert.True(recorder.CreateExcelFileRecorder(Path.GetTempFileName()));
+        recorder.AppendStringToLogFile(string.Concat(Enumerable.Repeat("09:00:10 M UP 815 .1 1975 22 1210 1190\r\n", 512)) + "09:00:20 M UP 810 .0 1970 21\r\n");
+        object[,] rows = (object[,])typeof(LogFileRecorder).GetField("objvalbuffer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(recorder);
+        Assert.Equal("810.0", rows[0, 3]);
+        Assert.Equal("", rows[0, 6]);
+        Assert.Equal("", rows[0, 7]);
     }
 }

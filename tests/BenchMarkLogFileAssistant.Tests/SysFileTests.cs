@@ -64,6 +64,16 @@ public class SysFileTests : IDisposable
     }
 
     [Fact]
+    public void BrokenSettingsFileIsLeftAsItIs()
+    {
+        string path = folder + Form1.SYS_CONFIG_PATH + Form1.CONFIG_FILE;
+        File.WriteAllText(path, "<SysConfig><WorkSpace>");
+        SysFile.WriteCOMSetting(new COM_PARAM { portname = "COM2" });
+        SysFile.WorkSpaceWrite(new WorkSpace { Well = "W-3" });
+        Assert.Equal("<SysConfig><WorkSpace>", File.ReadAllText(path));
+    }
+
+    [Fact]
     public void StartSerialPortRefusesBadParametersAndMissingPort()
     {
         BenchMarkSerialPortComm comm = new BenchMarkSerialPortComm();
