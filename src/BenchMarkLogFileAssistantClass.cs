@@ -102,12 +102,12 @@ namespace BenchMarkLogFileAssistant
             // Expects "name,baud,parity,dataBits,stopBits", for example "COM3,9600,None,8,1". If
             // any number fails to parse, the method returns false before the port is touched.
             string[] strValCOM = PortParam.Split(',');
-            int baudrate, BDTime, DTBits;
+            int baudrate, stopbits, databits;
             try
             {
                 baudrate = Int32.Parse(strValCOM[1]);
-                DTBits = Int32.Parse(strValCOM[3]);
-                BDTime = Int32.Parse(strValCOM[4]);
+                databits = Int32.Parse(strValCOM[3]);
+                stopbits = Int32.Parse(strValCOM[4]);
             }
             catch (Exception)
             {
@@ -146,9 +146,9 @@ namespace BenchMarkLogFileAssistant
                     serialPort.Parity = Parity.Space;
                     break;
             }
-            serialPort.DataBits = DTBits;
+            serialPort.DataBits = databits;
             // Only 1 or 2 are mapped. Any other value keeps the port's existing stop bits.
-            switch (BDTime)
+            switch (stopbits)
             {
                 case 1:
                     serialPort.StopBits = StopBits.One;
