@@ -215,7 +215,7 @@ namespace BenchMarkLogFileAssistant
             // The count rises on every reply processed for the head command. The count, clock and
             // space branches drop the command after 3 failed tries.
             PredefinedCommandList[0].trailTimes++;          //计算请求发送次数，使用N次请求相应之后如果还没有真正获取到应答内容，则关闭。
-            float DisplayStuff = -1.0f;
+            float DisplayValue = -1.0f;
             string DisplayContent = null;
             switch (commandIndex)
             {
@@ -227,22 +227,22 @@ namespace BenchMarkLogFileAssistant
                             DisplayContent = Encoding.ASCII.GetString(frameBuffer, 0, frameBytes).Trim();
                             // Trim removes the padding and line ending first. For example, " 12\r"
                             // gives 12.
-                            DisplayStuff = float.Parse(DisplayContent);
+                            DisplayValue = float.Parse(DisplayContent);
                         }
                         catch
                         {
-                            DisplayStuff = -2;
+                            DisplayValue = -2;
                         }
                     }
                     else
-                        DisplayStuff = -3;
+                        DisplayValue = -3;
                     // -1, -2 and -3 are the failure markers: -2 means the decode or parse failed,
                     // -3 means no bytes came back. A parsed count equal to one of these is also
                     // treated as a failure.
-                    if (DisplayStuff != -1 && DisplayStuff != -2 && DisplayStuff != -3)
+                    if (DisplayValue != -1 && DisplayValue != -2 && DisplayValue != -3)
                     {
                         if (PredefinedCommandEvent != null)
-                            PredefinedCommandEvent(commandIndex, (float)(DisplayStuff), DisplayContent);
+                            PredefinedCommandEvent(commandIndex, (float)(DisplayValue), DisplayContent);
                         lock (this)
                         {
                             PredefinedCommandList.RemoveAt(0);
@@ -265,19 +265,19 @@ namespace BenchMarkLogFileAssistant
                         try
                         {
                             DisplayContent = Encoding.ASCII.GetString(frameBuffer, 0, frameBytes);
-                            DisplayStuff = 0;
+                            DisplayValue = 0;
                         }
                         catch (Exception)
                         {
-                            DisplayStuff = -2;
+                            DisplayValue = -2;
                         }
                     }
                     else
-                        DisplayStuff = -3;
-                    if (DisplayStuff != -1 && DisplayStuff != -2 && DisplayStuff != -3)
+                        DisplayValue = -3;
+                    if (DisplayValue != -1 && DisplayValue != -2 && DisplayValue != -3)
                     {
                         if (PredefinedCommandEvent != null)
-                            PredefinedCommandEvent(commandIndex, (float)(DisplayStuff), DisplayContent);
+                            PredefinedCommandEvent(commandIndex, (float)(DisplayValue), DisplayContent);
                         lock (this)
                         {
                             PredefinedCommandList.RemoveAt(0);
@@ -300,18 +300,18 @@ namespace BenchMarkLogFileAssistant
                         try
                         {
                             DisplayContent = Encoding.ASCII.GetString(frameBuffer, 0, frameBytes);
-                            DisplayStuff = 0;
+                            DisplayValue = 0;
                         }
                         catch (Exception)
                         {
-                            DisplayStuff = -2;
+                            DisplayValue = -2;
                         }
                     }
                     else
-                        DisplayStuff = -3;
+                        DisplayValue = -3;
                     // The streaming commands are never removed here. CommandProcess removes them
                     // when the read times out at the end of the data.
-                    if (DisplayStuff != -1 && DisplayStuff != -2 && DisplayStuff != -3)
+                    if (DisplayValue != -1 && DisplayValue != -2 && DisplayValue != -3)
                     {
                         FileRecorder.AppendBytesToLogFile(ref frameBuffer, frameBytes);
                         if (PredefinedCommandEvent != null)
