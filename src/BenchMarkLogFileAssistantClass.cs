@@ -242,7 +242,7 @@ namespace BenchMarkLogFileAssistant
                     if (DisplayValue != -1 && DisplayValue != -2 && DisplayValue != -3)
                     {
                         if (PredefinedCommandEvent != null)
-                            PredefinedCommandEvent(commandIndex, (float)(DisplayValue), DisplayContent);
+                            PredefinedCommandEvent(commandIndex, DisplayValue, DisplayContent);
                         lock (this)
                         {
                             PredefinedCommandList.RemoveAt(0);
@@ -277,7 +277,7 @@ namespace BenchMarkLogFileAssistant
                     if (DisplayValue != -1 && DisplayValue != -2 && DisplayValue != -3)
                     {
                         if (PredefinedCommandEvent != null)
-                            PredefinedCommandEvent(commandIndex, (float)(DisplayValue), DisplayContent);
+                            PredefinedCommandEvent(commandIndex, DisplayValue, DisplayContent);
                         lock (this)
                         {
                             PredefinedCommandList.RemoveAt(0);
@@ -315,7 +315,7 @@ namespace BenchMarkLogFileAssistant
                     {
                         FileRecorder.AppendBytesToLogFile(ref frameBuffer, frameBytes);
                         if (PredefinedCommandEvent != null)
-                            PredefinedCommandEvent(commandIndex, (float)(frameBytes), DisplayContent);
+                            PredefinedCommandEvent(commandIndex, frameBytes, DisplayContent);
                     }
                     break;
                 default:
@@ -503,7 +503,7 @@ namespace BenchMarkLogFileAssistant
                             if (Log != null)
                             {
                                 logargs.Message = "FinishReadingFile";//表示读到文件尾,显示完一个文件了
-                                logargs.CommandIndex = PredefinedCommandList[0].index; ;
+                                logargs.CommandIndex = PredefinedCommandList[0].index;
                                 Log(null, logargs);
                             }
                             lock (this)
