@@ -49,7 +49,7 @@ namespace BenchMarkLogFileAssistant
             {
                 excel = new Excel.Application();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 excel = null;
                 return false;
