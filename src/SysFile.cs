@@ -294,7 +294,7 @@ namespace BenchMarkLogFileAssistant
         /// </summary>
         public static LogFile2KCommand Command2KRead()
         {
-            LogFile2KCommand wp = new LogFile2KCommand();
+            LogFile2KCommand cmd = new LogFile2KCommand();
 
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
@@ -315,31 +315,31 @@ namespace BenchMarkLogFileAssistant
                 {
                     if (childnode.Name == "ADChannel")
                     {
-                        wp.ADChannel = childnode.InnerText.Trim();
+                        cmd.ADChannel = childnode.InnerText.Trim();
                     }
                     else if (childnode.Name == "CardSpace")
                     {
-                        wp.CardSpace = childnode.InnerText.Trim();
+                        cmd.CardSpace = childnode.InnerText.Trim();
                     }
                     else if (childnode.Name == "DownloadFile")
                     {
-                        wp.DownloadFile = childnode.InnerText.Trim();
+                        cmd.DownloadFile = childnode.InnerText.Trim();
                     }
                     else if (childnode.Name == "EraseAll")
                     {
-                        wp.EraseAll = childnode.InnerText.Trim();
+                        cmd.EraseAll = childnode.InnerText.Trim();
                     }
                     else if (childnode.Name == "FileCounts")
                     {
-                        wp.FileCounts = childnode.InnerText.Trim();
+                        cmd.FileCounts = childnode.InnerText.Trim();
                     }
                     else if (childnode.Name == "RTCTime")
                     {
-                        wp.RTCTime = childnode.InnerText.Trim();
+                        cmd.RTCTime = childnode.InnerText.Trim();
                     }
                 }
             }
-            return wp;
+            return cmd;
         }
     }
 
