@@ -269,8 +269,7 @@ namespace BenchMarkLogFileAssistant
             // The file is emptied before the header is written, so the header is always the first
             // line.
             FileLoggerStream.SetLength(0);
-            DateTime curr = DateTime.Now;
-            string logopenstr = curr.ToString("yyyy.MM.dd HH:mm:ss") + "\r\n";
+            string logopenstr = DateTime.Now.ToString("yyyy.MM.dd HH:mm:ss") + "\r\n";
 
             // Any headtype other than 0 or 1 writes only the timestamp.
             switch (headtype)
